@@ -14,11 +14,11 @@ public static class Scene {
 	public static Dictionary<string, MonoBehaviour> scripts = new Dictionary<string, MonoBehaviour>();
 	
 	public static void Load(){
-		MenuLineFire menu = Add<MenuLineFire>("Menu");
+		Add<MenuLineFire>("Menu");
 		StoreLineFire store = Add<StoreLineFire>("Store");
 		PlayLineFire play = Add<PlayLineFire>("Play");
 		OverLineFire over = Add<OverLineFire>("Over");
-		RateLineFire rate = Add<RateLineFire>("Rate");
+		Add<RateLineFire>("Rate");
 		LevelLineFire level = Add<LevelLineFire>("Level");
 		WeaponLineFire weapon = Add<WeaponLineFire>("Weapon");
 		Add<GameSniper>("GameSniper");
@@ -54,12 +54,12 @@ public static class Scene {
 			map.transform.parent = null;
 			map.SetActive(false);
 		}
+		// Enemies and a corpse, which the HUD's Back clears. All screens but the menu start hidden.
 		new GameObject("Gangster").tag = "Gangsters";
 		new GameObject("GangsterDeath").tag = "GangstersDeath";
-		foreach (GameObject screen in new[]{store.storeObj, play.playObj, over.gameOverObj, level.levelObj}) {
+		foreach (GameObject screen in new[]{store.storeObj, store.mapObj, store.rankObj, play.playObj, over.gameOverObj, level.levelObj}) {
 			screen.SetActiveRecursively(false);
 		}
-		menu.menuObj.SetActiveRecursively(true);
 	}
 	
 	static T Add<T>(string name) where T : MonoBehaviour {
