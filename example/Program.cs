@@ -24,20 +24,17 @@ public static class Program {
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0 || words[0].StartsWith("#")) continue;
 			Console.WriteLine("> " + line);
-			if (words[0] == "wait") {
-				EngineLoop.Run(float.Parse(words[1]));
-			} else if (words[0] == "slide") {
+			if (words[0] == "slide") {
 				MonoBehaviour script = Scene.scripts[words[1]];
 				((UISlider)script.GetType().GetField(words[2]).GetValue(script)).sliderValue = float.Parse(words[3]);
 				script.GetType().GetMethod(words[4]).Invoke(script, null);
-				EngineLoop.Run(0.25f);
-			} else {
+			} else if (words[0] != "wait") {
 				MonoBehaviour script = Scene.scripts[words[0]];
 				MethodInfo method = script.GetType().GetMethod(words[1]);
 				ParameterInfo[] parameters = method.GetParameters();
 				method.Invoke(script, parameters.Length == 0 ? null : new[]{Convert.ChangeType(words[2], parameters[0].ParameterType)});
-				EngineLoop.Run(0.25f);
 			}
+			EngineLoop.Run(words[0] == "wait" ? float.Parse(words[1]) : 0.25f);
 			Show();
 		}
 	}
