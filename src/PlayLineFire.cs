@@ -30,6 +30,7 @@ public class PlayLineFire : MonoBehaviour {
 	public UISlicedSprite gSS;
 	
 	private float timeS = 0;
+	private float clipTimeS = 0;
 	private float switchWTime = 0;
 	public UISprite weaponSS;
 	
@@ -74,21 +75,21 @@ public class PlayLineFire : MonoBehaviour {
 			switchObj.gameObject.SetActiveRecursively(true);
 			backObj.gameObject.SetActiveRecursively(true);
 		}
-		SSColor(medicalSS,GameData.medicalCount);
+		SSColor(medicalSS,GameData.medicalCount,ref timeS);
 		// Gun 8's count flashes on its own sprite. All other guns share clipSS.
 		if(GameData.curSelectedGun == 8)
-			SSColor(gSS,GameData.gunsBulletsClip[GameData.curSelectedGun]);
+			SSColor(gSS,GameData.gunsBulletsClip[GameData.curSelectedGun],ref clipTimeS);
 		else 
-		SSColor(clipSS,GameData.gunsBulletsClip[GameData.curSelectedGun]);
+		SSColor(clipSS,GameData.gunsBulletsClip[GameData.curSelectedGun],ref clipTimeS);
 		
 	}
 	
 	/// <summary>
 	/// At zero or below, the sprite toggles between white and red at most every 0.5 s, so it
-	/// flashes. timeS stays 0 until the first flash, so white is forced back only after a flash has
-	/// happened.
+	/// flashes. Each caller passes its own timer; it stays 0 until the first flash, so white is
+	/// forced back only after a flash has happened.
 	/// </summary>
-	public void SSColor(UISlicedSprite ss,int count){
+	public void SSColor(UISlicedSprite ss,int count,ref float timeS){
 		if(count <= 0){
 			if((Time.time - timeS) > 0.5f){
 				timeS = Time.time;
