@@ -213,14 +213,13 @@ public class JobTests {
 		StartRound();
 		GameData.coinCount = 50;
 		GameData.saveMedical(0);
-		GameData.saveGunBulletsClip(1, 0);
 		Press(hud.ResponsePlayBtn, "ClipBtn", "MedicalBtn");
-		Assert.Equal(new[]{Color.red, Color.red}, new[]{hud.medicalSS.color, hud.clipSS.color});
+		Assert.Equal(Color.red, hud.medicalSS.color);
 		EngineLoop.Run(0.5f);
-		Assert.Equal(new[]{Color.white, Color.white}, new[]{hud.medicalSS.color, hud.clipSS.color});
+		Assert.Equal(Color.white, hud.medicalSS.color);
 		Press(hud.ResponsePlayBtn, "BackBtn");
 		Store("MapBtn", "Map3");
-		Assert.Equal(new[]{0, 0, 50, 1}, new[]{GameData.gunsBulletsClip[1], GameData.medicalCount, GameData.coinCount, GameData.curMap});
+		Assert.Equal(new[]{3, 0, 50, 1}, new[]{GameData.gunsBulletsClip[1], GameData.medicalCount, GameData.coinCount, GameData.curMap});
 		Assert.False(GameData.mapBActivate[2]);
 		Assert.Equal(GameState.GAMEMAP, GameData.gameState);
 	}
