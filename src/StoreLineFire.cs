@@ -287,9 +287,9 @@ public class StoreLineFire : MonoBehaviour {
 	void CreateMap(int index){
 		// Existing MAP-tagged objects are removed before the new map is instantiated.
 		GameObject[] walls = GameObject.FindGameObjectsWithTag("MAP");
-        foreach (GameObject gdeath in walls)
+        foreach (GameObject wall in walls)
         {
-            DestroyObject(gdeath.gameObject);
+            DestroyObject(wall.gameObject);
         }
 		
 		Instantiate(maps[index]);
